@@ -60,7 +60,7 @@ namespace SightReader
 			_staff.Location = new Point(0, 0);
 			// The staff takes its width from the form after InitializeComponent has sized it, so
 			// it must come after that call.
-			_staff.ScreenWidth = this.Width;
+			_staff.ScreenWidth = this.ClientSize.Width;
 			this.Controls.Add(_staff);
 
 			// Init so sound is turned off

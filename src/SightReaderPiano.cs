@@ -29,7 +29,7 @@ namespace SightReader
 			InitializeComponent();
 			// Landscape screens start with the five-octave keyboard from -2; portrait ones with
 			// three octaves from -1.
-			if(this.Width > this.Height)
+			if(this.ClientSize.Width > this.ClientSize.Height)
 				BuildKeyboard(5, -2);
 			else
 				BuildKeyboard(3, -1);
@@ -45,30 +45,29 @@ namespace SightReader
 		/// </summary>
 		private void BuildKeyboard(int numberOfOctave, int startFrom)
 		{
+			_numberOfOctave = numberOfOctave;
+			_startFrom = startFrom;
 			_staff.Notes.Clear();
 			if(_inSingleGameMode || _inMultipleGameMode)
 				GenerateRandomNote();
 			else
 				_staff.Invalidate();
-			
-			_numberOfOctave = numberOfOctave;
-			_startFrom = startFrom;
 
 			if(_octaves != null && _octaves.Length > 0)
 				foreach(Octave o in _octaves)
 					Controls.Remove(o);
 
-			int keyWidth = this.Width / numberOfOctave / 7;		
+			int keyWidth = this.ClientSize.Width / numberOfOctave / 7;		
 			// Example: width 240, 3 octaves gives key width 11, keys spanning 231 pixels and an x
 			// of 4.
-			int x = (this.Width - (this.Width / numberOfOctave / 7 * 7 * numberOfOctave)) / 2;
+			int x = (this.ClientSize.Width - (this.ClientSize.Width / numberOfOctave / 7 * 7 * numberOfOctave)) / 2;
 
 			_octaves = new Octave[numberOfOctave];
 
 			for(int i = 0 ; i < numberOfOctave ; i++)
 			{
 				_octaves[i] = new Octave(i + startFrom, keyWidth * 7, _keyHeight);
-				_octaves[i].Location = new Point(x + i * keyWidth * 7, this.Height - _keyHeight);
+				_octaves[i].Location = new Point(x + i * keyWidth * 7, this.ClientSize.Height - _keyHeight);
 
 				Controls.Add(_octaves[i]);
 				_octaves[i].OctaveClicked += new Octave.OctaveClickedHandler(OctaveClicked);		
@@ -231,7 +230,7 @@ namespace SightReader
 				SystemSettings.ScreenOrientation = ScreenOrientation.Angle0;
 			// The staff width is updated to the form's width after rotation before the keyboard is
 			// rebuilt to fit it.
-			_staff.ScreenWidth = this.Width;
+			_staff.ScreenWidth = this.ClientSize.Width;
 
 			BuildKeyboard(_numberOfOctave, _startFrom);
 			Cursor.Current = Cursors.Default;
