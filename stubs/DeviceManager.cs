@@ -23,7 +23,7 @@ namespace DotNetIdeas.CF.RunTime
 		{
 			if (new ComputerInfo().AvailablePhysicalMemory >= (ulong)requiredBytes)
 				return false;
-			MessageBox.Show(message.Length > 0 ? message : "There is not enough memory to run " + caption + ". Close other programs and try again.", caption);
+			MessageBox.Show("There is not enough memory to run " + caption + ". Close other programs and try again.", caption);
 			return true;
 		}
 	}
