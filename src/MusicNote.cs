@@ -203,7 +203,8 @@ namespace SightReader
 			// Only a sharp or flat character is drawn as an accidental; the space from the numeric
 			// constructor is skipped.
 			if(KeyName.Length > 1 && KeyName.Substring(1,1) != " ")
-				g.DrawString(KeyName.Substring(1,1), new Font("Arial Narrow", 8, FontStyle.Italic), blackBrush, x-DpiHelper.Scale(7), Y-DpiHelper.Scale(3));
+				using(Font font = new Font("Arial Narrow", 8, FontStyle.Italic))
+					g.DrawString(KeyName.Substring(1,1), font, blackBrush, x-DpiHelper.Scale(7), Y-DpiHelper.Scale(3));
 		}
 	}
 }

@@ -55,7 +55,10 @@ namespace SightReader
 
 			if(_octaves != null && _octaves.Length > 0)
 				foreach(Octave o in _octaves)
+				{
 					Controls.Remove(o);
+					o.Dispose();
+				}
 
 			int keyWidth = this.ClientSize.Width / numberOfOctave / 7;		
 			// Example: width 240, 3 octaves gives key width 11, keys spanning 231 pixels and an x

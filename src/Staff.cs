@@ -121,6 +121,7 @@ namespace SightReader
 
 			CreateMemoryBitmap();
 			_graphics.DrawImage(bmp, 0, 0);
+			bmp.Dispose();
 
 			int n = 0;
 			foreach(MusicNote note in Notes)
@@ -144,6 +145,11 @@ namespace SightReader
 		{
 			if(_bmp == null || _bmp.Width != Width || _bmp.Height != Height)
 			{
+				if(_bmp != null)
+				{
+					_graphics.Dispose();
+					_bmp.Dispose();
+				}
 				_bmp = new Bitmap(Width, Height);
 				_graphics = Graphics.FromImage(_bmp);
 				_rcHitArea = new Rectangle(0, 0, Width, Height);
