@@ -63,7 +63,7 @@ namespace SightReader
 			int keyWidth = this.ClientSize.Width / numberOfOctave / 7;		
 			// Example: width 240, 3 octaves gives key width 11, keys spanning 231 pixels and an x
 			// of 4.
-			int x = (this.ClientSize.Width - (this.ClientSize.Width / numberOfOctave / 7 * 7 * numberOfOctave)) / 2;
+			int x = (this.ClientSize.Width - keyWidth * 7 * numberOfOctave) / 2;
 
 			_octaves = new Octave[numberOfOctave];
 
