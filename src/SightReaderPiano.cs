@@ -127,7 +127,7 @@ namespace SightReader
 			int octave = 0;
 			int key = 0;
 			int tone = 0;
-			ArrayList ar = new ArrayList();
+			ArrayList notes = new ArrayList();
 			for(int i = 0 ; i < maxNote ; i++)
 			{
 				do
@@ -137,9 +137,9 @@ namespace SightReader
 					tone = _random.Next(-1, 2);
 				}while(octave == _startFrom && key == 0 && tone == -1 || 
 					(octave == _startFrom + _numberOfOctave - 1 && key == 6 && tone == 1));
-				ar.Add(new MusicNote(octave, key, tone));
+				notes.Add(new MusicNote(octave, key, tone));
 			}		
-			_staff.AddNotes(ar);
+			_staff.AddNotes(notes);
 		}
 
 		private void InitializeComponent()
