@@ -9,7 +9,7 @@ namespace SightReader
 		private int _prefix;
 		private ArrayList _keys;
 		
-		public Octave.OctaveClickedHandler OctaveClicked;
+		public OctaveClickedHandler OctaveClicked;
 
 		public delegate void OctaveClickedHandler(Key key);
 
@@ -43,7 +43,7 @@ namespace SightReader
 			_keys = new ArrayList();
 
 			// White keys
-			for ( int i = 0; i < 7; i++ )
+			for ( int i = 0; i < whiteNotes.Length; i++ )
 			{
 				// Make a white key
 				Key key = new Key(whiteNotes[i], prefix);
@@ -66,7 +66,7 @@ namespace SightReader
 			}
 
 			// Black keys
-			for ( int i = 0; i < 5; i++ )
+			for ( int i = 0; i < blackNotes.Length; i++ )
 			{
 				// Make a black key
 				Key key = new Key(blackNotes[i], prefix);
