@@ -4,7 +4,7 @@ namespace SightReader
 	/// The order is Correct, Wrong, None; MusicNote.DrawNote colours green, red and black by these
 	/// values.
 	/// </summary>
-	public enum NoteMode : int
+	public enum NoteMode
 	{
 		Correct = 0,
 		Wrong = 1,
