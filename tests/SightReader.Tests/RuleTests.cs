@@ -4,8 +4,8 @@ using SightReader;
 using Xunit;
 
 /// <summary>
-/// The rules the jobs rest on: sound file names, note positions on the staff and the enharmonic
-/// octave shift.
+/// The rules the program's features rest on: sound file names, note positions on the staff and the
+/// enharmonic octave shift.
 /// </summary>
 public class RuleTests
 {
@@ -24,11 +24,11 @@ public class RuleTests
 	[Fact]
 	public void EveryKeyOfTheSixtyKeyKeyboardFindsItsSound()
 	{
-		using (SightReaderPiano form = JobTests.Open())
+		using (SightReaderPiano form = FeatureTests.Open())
 		{
-			JobTests.Choose(form, "Option", "60-Key Piano C-b3");
+			FeatureTests.Choose(form, "Option", "60-Key Piano C-b3");
 			ResourceManager resources = new ResourceManager("SightReader.Properties.Resources", typeof(Key).Assembly);
-			Key[] keys = JobTests.KeysOf(form);
+			Key[] keys = FeatureTests.KeysOf(form);
 			Assert.Equal(60, keys.Select(k => k.FileName).Distinct().Count());
 			Assert.All(keys, k => Assert.IsType<byte[]>(resources.GetObject(k.FileName)));
 		}
@@ -54,14 +54,14 @@ public class RuleTests
 	[InlineData("B#", "C B#", 0, false)]
 	public void EnharmonicKeysCountInTheirOctave(string noteName, string keyName, int keyPrefix, bool correct)
 	{
-		using (SightReaderPiano form = JobTests.Open())
+		using (SightReaderPiano form = FeatureTests.Open())
 		{
-			JobTests.Choose(form, "Option", "60-Key Piano C-b3");
-			JobTests.Choose(form, "Game", "Single Note", "Game");
-			Staff staff = JobTests.StaffOf(form);
+			FeatureTests.Choose(form, "Option", "60-Key Piano C-b3");
+			FeatureTests.Choose(form, "Game", "Single Note", "Game");
+			Staff staff = FeatureTests.StaffOf(form);
 			staff.Notes[0] = new MusicNote(0, noteName);
 
-			JobTests.KeysOf(form).Single(k => k.KeyName == keyName && k.Prefix == keyPrefix).PerformClick();
+			FeatureTests.KeysOf(form).Single(k => k.KeyName == keyName && k.Prefix == keyPrefix).PerformClick();
 			Assert.Equal(correct ? 1 : 0, staff.CorrectCount);
 			Assert.Equal(correct ? 0 : 1, staff.WrongCount);
 		}

@@ -10,9 +10,9 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job of ../shared/JOBS.md, driving the piano form as Program starts it.
+/// One test for each thing the program does, driving the piano form as Program starts it.
 /// </summary>
-public class JobTests
+public class FeatureTests
 {
 	internal static SightReaderPiano Open()
 	{
